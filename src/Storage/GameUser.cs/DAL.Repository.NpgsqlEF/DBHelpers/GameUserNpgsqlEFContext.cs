@@ -20,7 +20,7 @@ public interface IGameUserNpgsqlEFContext : IEFDbContext
 /// </summary>
 public class GameUserNpgsqlEFContext : BaseEntityContext, IGameUserNpgsqlEFContext, IStorageGameUserUnitOfWork
 {
-    public GameUserNpgsqlEFContext(DbContextOptions<GameUserNpgsqlEFContext> options, ILogger<GameUserNpgsqlEFContext> logger)
+    public GameUserNpgsqlEFContext(DbContextOptions<GameUserNpgsqlEFContext> options, ILogger<GameUserNpgsqlEFContext> logger = null)
         : base(options, logger)
     {
     }

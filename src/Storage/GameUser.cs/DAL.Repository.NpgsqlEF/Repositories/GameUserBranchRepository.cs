@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Sellerix.DAL.Repositories.Core.BaseRepositories;
 using Sellerix.DAL.Repositories.Core.DbHelper;
 using Sellerix.Storage.GameUser.DAL.Models;
+using Sellerix.Storage.GameUser.DAL.Repository.Base;
 using Sellerix.Storage.GameUser.DAL.Repository.NpgsqlEF.DBHelpers;
 
 namespace Sellerix.Storage.GameUser.DAL.Repository.NpgsqlEF.Repositories;
